@@ -25,10 +25,7 @@ namespace Tests
                 "<add key=\"successCode\" value=\"0\" />" +
                 "<add key=\"cancelCode\" value=\"2\" />" +
                 "</appSettings></configuration>");
-            string[] dotnetArgs = new string[args.Length + 1];
-            dotnetArgs[0] = Path.Combine(dir, "HPInstaller.dll");
-            args.CopyTo(dotnetArgs, 1);
-            return ProgramRunner.Run(dir, setupExit, dotnetArgs);
+            return ProgramRunner.Run(dir, setupExit, Path.Combine(dir, "HPInstaller.dll"), args);
         }
 
         private static readonly string Setup = Path.Combine(ProgramRunner.Root, "stubs", "setup.sh");

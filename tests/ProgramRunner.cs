@@ -24,11 +24,12 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs dotnet with the arguments and returns the exit code, standard output and standard error.
+        /// Runs the program's dll with dotnet and returns the exit code, standard output and standard error.
         /// </summary>
-        public static (int ExitCode, string Output, string Error) Run(string workingDirectory, string setupExit, params string[] args)
+        public static (int ExitCode, string Output, string Error) Run(string workingDirectory, string setupExit, string dll, params string[] args)
         {
             ProcessStartInfo info = new ProcessStartInfo("dotnet");
+            info.ArgumentList.Add(dll);
             foreach (string arg in args)
             {
                 info.ArgumentList.Add(arg);
