@@ -1,4 +1,4 @@
-#:project ../002_HPScriptManifest/src/HPScriptManifest.csproj
+#:project ../src/HPScriptManifest/HPScriptManifest.csproj
 // Prints the CRC-32 of a file, read through a BufferedStream, and of a text:
 // dotnet run examples/crc32.cs -- FILE TEXT
 using System;

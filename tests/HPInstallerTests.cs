@@ -12,7 +12,7 @@ namespace Tests
         private static (int ExitCode, string Output, string Error) RunInstaller(string appName, string setupExit, params string[] args)
         {
             string dir = Directory.CreateTempSubdirectory("hpinstaller").FullName;
-            string built = ProgramRunner.OutputOf("001_HPInstaller/src/HPInstaller");
+            string built = ProgramRunner.OutputOf("src/HPInstaller");
             foreach (string file in Directory.GetFiles(built))
             {
                 File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));

@@ -10,7 +10,7 @@ namespace Tests
         /// </summary>
         private static string RunReader(string file, string section)
         {
-            string dll = Path.Combine(ProgramRunner.OutputOf("001_HPInstaller/src/installZENDADOR"), "installZENDADOR.dll");
+            string dll = Path.Combine(ProgramRunner.OutputOf("src/installZENDADOR"), "installZENDADOR.dll");
             return ProgramRunner.Run(Path.GetTempPath(), null, dll, file, section).Output;
         }
 
