@@ -62,14 +62,14 @@ namespace HPScriptManifest
         /// <returns>CRC-32</returns>
         public long getCRC32(string _str_buff)
         {
-            int i_byte_buff;
+            int i;
             UInt32 ul_crc32_value = 0xFFFFFFFF;
 
-            for (i_byte_buff = 0; i_byte_buff < _str_buff.Length; i_byte_buff++)
+            for (i = 0; i < _str_buff.Length; i++)
             {
                 // The cast keeps only the low 8 bits of each UTF-16 char, so non-ASCII text does
                 // not give the same checksum as its UTF-8 or other encoded bytes.
-                CalcCrc32((byte)_str_buff[i_byte_buff], ref ul_crc32_value);
+                CalcCrc32((byte)_str_buff[i], ref ul_crc32_value);
             }
             return ~ul_crc32_value;
         }
